@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty class; it holds no fields or members.
+/// </summary>
+public class NPC
+{
+
+}
