@@ -89,7 +89,8 @@ public class GameTests
         Assert.False(Application.hasQuit);
         new GameObject().AddComponent<Collider2D>().transform.position = new Vector2(0, -3);
         Assert.Equal(Start, Run("wait"));
-        var (manager, empty) = (DialogueManager.instance, ScriptableObject.CreateInstance<DialogueSO>());
+        var manager = DialogueManager.instance;
+        var empty = ScriptableObject.CreateInstance<DialogueSO>();
         empty.lines = [];
         manager.StartDialogue(empty);
         manager.NextLine();
