@@ -140,6 +140,7 @@ public static class Engine
     {
         objects.ForEach(Object.Destroy);
         objects.Clear();
+        touching.Clear();
         scene = name;
         pending = null;
         scenes[name]();

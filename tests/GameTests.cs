@@ -5,7 +5,7 @@ using Xunit;
 // The engine's state is static: the tests are in one class, so run one at a time.
 public class GameTests
 {
-    const string Start = "town | player (0, 0)";
+    const string Town = "town | player (0, 0)";
     const string Talking = "town | player (2.5, 0) | Elder [Elder's portrait]: Welcome to town.";
 
     public GameTests()
@@ -29,7 +29,7 @@ public class GameTests
         Engine.Load("home page");
         Run("esc");
         Assert.True(Application.hasQuit);
-        Assert.Equal(Start, Run("enter"));
+        Assert.Equal(Town, Run("enter"));
     }
 
     [Fact]
@@ -42,7 +42,7 @@ public class GameTests
     public void NearTheNpcTheDialogueOpensAndLeavingClosesIt()
     {
         Assert.Equal(Talking, Run("d"));
-        Assert.Equal(Start, Run("a"));
+        Assert.Equal(Town, Run("a"));
     }
 
     [Fact]
@@ -85,10 +85,10 @@ public class GameTests
     [Fact]
     public void WhatTheScriptsCheckForChangesNothing()
     {
-        Assert.Equal(Start, Run("enter", "esc"));
+        Assert.Equal(Town, Run("enter", "esc"));
         Assert.False(Application.hasQuit);
         new GameObject().AddComponent<Collider2D>().transform.position = new Vector2(0, -3);
-        Assert.Equal(Start, Run("wait"));
+        Assert.Equal(Town, Run("wait"));
         var manager = DialogueManager.instance;
         var empty = ScriptableObject.CreateInstance<DialogueSO>();
         empty.lines = [];
