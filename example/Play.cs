@@ -35,7 +35,6 @@ public static class Play
         return thing;
     }
 
-    // "town" and "house" are made alike; the NPC stands east, the door south.
     static void World(DialogueSO npcDialogue, string doorScene)
     {
         var player = Thing();

@@ -29,7 +29,7 @@ public class NPCTalk : MonoBehaviour
 
         
         // isTalking makes the dialogue start once per approach instead of every frame.
-        if (dist <= talkRange && !isTalking)
+        if (dist <= talkRange && !isTalking && !DialogueManager.instance.isEnding)
         {
             isTalking = true;
             dialogueCanvas.SetActive(true);          

@@ -54,13 +54,13 @@ public class GameTests
     }
 
     [Fact]
-    public void PastTheCutsceneTheEndingRunsAndEnterDoesNotRestartIt()
+    public void PastTheCutsceneTheEndingRunsAndNothingRestartsIt()
     {
         Engine.Load("house");
         const string fade = "house | player (2.5, 0) | fade ";
         Assert.Equal(fade, Run("d", "enter", "enter"));
-        Assert.Equal(fade + "..", Run("wait", "enter", "wait"));
-        Assert.Equal(fade + " | Some time later...", Wait(8));
+        Assert.Equal(fade + "...", Run("wait", "enter", "a", "d", "wait"));
+        Assert.Equal(fade + " | Some time later...", Wait(7));
         Assert.Equal(fade, Wait(3));
         Assert.Equal(fade + " | THE END: enter plays again, esc quits", Wait(1));
     }
